@@ -1,0 +1,73 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+
+namespace TeldeNix.Hepler
+{
+    public class PrintTool : IDisposable
+    {
+        private BackgroundWorker backgroundWorker;
+        LTPHelper fw;
+
+        string receiveprinter;
+        string receivebuffer;
+
+        int iR;
+
+        public int SendToPrint(string printer, string buffer)//포트가 문자열을 받아줌
+        {
+            fw = new LTPHelper();
+            // Reset so a failed open or an unfinished write reports 0 instead of the previous
+            // call's result.
+            iR = 0;
+
+            receiveprinter = printer;
+            receivebuffer = buffer;
+
+            backgroundWorker = new BackgroundWorker();
+            backgroundWorker.DoWork += BackgroundWorker_DoWork;
+            backgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
+            backgroundWorker.RunWorkerAsync();//쓰레드 보냄
+
+            // The result is read after a fixed two-second wait, not on completion, so a write
+            // still running then returns 0.
+            Thread.Sleep(2000);
+            fw.Close();
+            return iR;
+        }
+
+        private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            EtcHelper.LogWrite("lpt close 쓰레드안. close 시작.");
+            fw.Close();
+            EtcHelper.LogWrite("lpt close 쓰레드안. close 완료.");
+
+        }
+
+        private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)//포트가 열림
+        {
+            // On a failed open nothing is written and iR stays 0.
+            if (fw.Open(receiveprinter))
+            {
+                EtcHelper.LogWrite("LPT 포트 열기 성공");
+                iR = fw.Write(receivebuffer);
+                EtcHelper.LogWrite("LPT 포트 리턴값      " + iR);
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool v)
+        {
+            if (v)
+            {
+                 backgroundWorker.Dispose();
+            }
+
+        }
+    }
+}

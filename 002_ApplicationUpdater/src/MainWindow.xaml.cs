@@ -1,0 +1,419 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+
+using ApplicationUpdater.Helper;
+using Ionic.Zip;
+using Applicationm = System.Windows.Application;
+
+namespace ApplicationUpdater
+{
+    /// <summary>
+    /// MainWindow.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        string tempstring;
+        bool is64bitOS;
+
+        /// <summary>
+        /// Initializes a new instance of the MainWindow class.
+        /// </summary>
+        public MainWindow()
+        {
+            this.InitializeComponent();
+
+            Loaded += this.MainWindow_Loaded;
+        }
+
+        /// <summary>
+        /// 로드시 cynobex.exe 프로세스 킬
+        /// </summary>
+        /// <param name="sender">
+        ///     이벤트발생주체
+        /// </param>
+        /// <param name="e">
+        ///     이벤트 객체
+        /// </param>
+        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            Process[] processes = Process.GetProcessesByName("TeldeNix");
+            Process[] processes2 = Process.GetProcessesByName("cynobex 주문접수");
+            foreach (Process p in processes.ToList()) 
+            {
+                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                p.Kill();
+            }
+
+            foreach (Process p in processes2.ToList())
+            {
+                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                p.Kill();
+            }
+
+            if (Environment.Is64BitOperatingSystem)
+            {
+                this.is64bitOS = true;
+            }
+            else
+            {
+                this.is64bitOS = false;
+            }
+
+            string startupPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\";
+
+            if (File.Exists(startupPath + "UpdateArg.txt"))
+            {
+                TextReader txt = File.OpenText(startupPath + "UpdateArg.txt");
+                string Argdata = txt.ReadLine();
+                string Argdata2 = txt.ReadLine();
+
+                txt.Dispose();
+                if (string.IsNullOrEmpty(Argdata) || string.IsNullOrEmpty(Argdata2))
+                {
+                    MessageBox.Show("UpdateArg 파일에 문제가 발생했습니다.");
+                    return;
+                }
+                else
+                {
+                    System.Uri uri = new System.Uri(Argdata);
+                    this.tempstring = Argdata.Substring(Argdata.LastIndexOf("/") + 1, Argdata.Length - Argdata.LastIndexOf("/") - 1);
+                    if (tempstring.Contains("exe"))
+                    {
+                        using (WebClient client = new WebClient())
+                        {
+                            client.DownloadFileCompleted += new AsyncCompletedEventHandler(WebClient_DownloadFileCompleted);
+                            client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(WebClient_DownloadProgressChanged);
+                            client.DownloadFileAsync(uri, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + "TeldeNixToUpdate.exe");
+                        }
+                    }
+                    else if (tempstring.Contains("zip"))
+                    {
+                        using (WebClient client = new WebClient())
+                        {
+                            client.DownloadFileCompleted += new AsyncCompletedEventHandler(this.WebClient_DownloadZipFileCompleted);
+                            client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.WebClient_DownloadProgressChanged);
+                            client.DownloadFileAsync(uri, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring);
+                        }
+                    }
+                }
+            }
+            else
+            {
+                MessageBox.Show("UpdateArg.txt 파일이 없습니다.");
+            }
+        }
+
+        /// <summary>
+        /// 다운로드 퍼센트에 따라 프로그레스바의 value 갱신
+        /// </summary>
+        /// <param name="sender">
+        ///     이벤트발생주체
+        /// </param>
+        /// <param name="e">
+        ///     이벤트 객체
+        /// </param>
+        void WebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            this.progressbar.Value = e.ProgressPercentage;
+        }
+
+        /// <summary>
+        /// TeldeNixToUpdate.exe 파일 다운로드가 완료되었을때 이벤트
+        /// </summary>
+        /// <param name="sender">
+        ///     이벤트발생주체
+        /// </param>
+        /// <param name="e">
+        ///     이벤트 객체
+        /// </param>
+        void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            Update();
+        }
+
+        /// <summary>
+        /// 압축파일 다운로드 완료 되었을때 이벤트
+        /// </summary>
+        /// <param name="sender">
+        ///     이벤트발생주체
+        /// </param>
+        /// <param name="e">
+        ///     이벤트 객체
+        /// </param>
+        void WebClient_DownloadZipFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            EtcHelper.LogWrite(string.Format("다운로드 완료"));
+            this.ZipUpdate();
+        }
+
+        /// <summary>
+        /// 다운로드한 TeldeNixToUpdate.exe 파일을 cynobex 주문접수.exe로 덮어쓰기 후 실행후 자식프로그램 종료.
+        /// </summary>
+        private void Update()
+        {
+            if (this.is64bitOS)
+            {
+                if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수"))
+                {
+                    File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\TeldeNixToUpdate.exe", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe", true);
+                }
+                else
+                {
+                    MessageBox.Show("오류");
+                }
+
+                // 64비트 윈도우라면
+                Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
+            }
+            else
+            {
+                if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수"))
+                {
+                    File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\TeldeNixToUpdate.exe", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe", true);
+                }
+                else
+                {
+                   MessageBox.Show("오류");
+                }
+
+                Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
+            }
+
+            Applicationm.Current.MainWindow.Close();
+            Applicationm.Current.Shutdown();
+        }
+
+        /// <summary>
+        /// 다운로드 완료한 압축파일의 압축을 풀고 파일을 덮어씌운 후 프로그램 실행 후 자식프로그램 종료
+        /// </summary>
+        private void ZipUpdate()
+        {
+            if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring))
+            {
+                try
+                {
+                    EtcHelper.LogWrite("폴더 위치 확인");
+
+                    // Zip의 인코딩 방식
+                    Encoding ascii = Encoding.GetEncoding("IBM437");
+
+                    // 한글인코딩 방식.
+                    Encoding hangul = Encoding.GetEncoding("euc-kr");
+
+                    if (!Directory.Exists(@"C:\IxdaRix\TeldeNixUpdate\"))
+                    {
+                        Directory.CreateDirectory(@"C:\IxdaRix\TeldeNixUpdate\");
+                    }
+                    else
+                    {
+                        DirectoryInfo d = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate\");
+                        foreach (var item in d.GetFiles("*.*", SearchOption.AllDirectories))
+                        {
+                            item.Attributes = FileAttributes.Normal;
+                        }
+
+                        Directory.Delete(@"C:\IxdaRix\TeldeNixUpdate\", true);
+                    }
+
+                    using (ZipFile zip = new ZipFile(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring))
+                    {
+                        try
+                        {
+                            Process[] processes = Process.GetProcessesByName("cynobex 주문접수");
+                            if (processes.Length != 0)
+                            {
+                                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                                processes.First().Kill();
+                            }
+
+                            if (!Directory.Exists(@"C:\IxdaRix\TeldeNixUpdate\"))
+                            {
+                                Directory.CreateDirectory(@"C:\IxdaRix\TeldeNixUpdate\");
+                            }
+
+                            EtcHelper.LogWrite("압축 풀기");
+                            foreach (ZipEntry entry in zip.Entries.ToList())
+                            {
+                                // 원래의 ASCII코드로 변경한 바이트배열을 생성한다
+                                byte[] tempBytes = ascii.GetBytes(entry.FileName);
+
+                                // 바이트 배열을 한글로 인코딩한다
+                                string hangulFileName = hangul.GetString(tempBytes);
+
+                                // 수정한 파일명을 세팅해준다
+                                entry.FileName = hangulFileName;
+
+                                entry.Extract(@"C:\IxdaRix\TeldeNixUpdate", ExtractExistingFileAction.OverwriteSilently);
+                            }
+
+                            DirectoryInfo diUpdate = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate");
+                            if (this.is64bitOS)
+                            {
+                                EtcHelper.LogWrite("64bit OS 입니다.");
+                                foreach (FileInfo fi in diUpdate.GetFiles())
+                                {
+                                    EtcHelper.LogWrite(fi.Name + "복사");
+                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + fi.Name);
+                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + fi.Name, true);
+                                }
+                            }
+                            else
+                            {
+                                foreach (FileInfo fi in diUpdate.GetFiles())
+                                {
+                                    EtcHelper.LogWrite(fi.Name + "복사");
+                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + fi.Name);
+                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + fi.Name, true);
+                                }
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            EtcHelper.LogWrite(ex.Message);
+                            throw;
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    EtcHelper.LogWrite(ex.Message);
+                    throw;
+                }
+            }
+
+            EtcHelper.LogWrite("업데이터 닫기");
+
+            DirectoryInfo d6 = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate\");
+            foreach (var item in d6.GetFiles("*.*", SearchOption.AllDirectories))
+            {
+                item.Attributes = FileAttributes.Normal;
+            }
+
+            Directory.Delete(@"C:\IxdaRix\TeldeNixUpdate\", true);
+            
+            try
+            {
+                Process[] processes = Process.GetProcessesByName("cynobex 주문접수");
+                if (processes.Length != 0)
+                {
+                    EtcHelper.LogWrite(string.Format("있으면 킬"));
+                    processes.First().Kill();
+                }
+
+                if (this.is64bitOS)
+                {
+                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe" + "실행");
+                    // 64비트 윈도우라면
+                    Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
+                }
+                else
+                {
+                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe" + "실행");
+                    Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
+                }
+            }
+            catch (Exception ex)
+            {
+                EtcHelper.LogWrite(ex.Message);
+            }
+
+            Applicationm.Current.MainWindow.Close();
+            Applicationm.Current.Shutdown();
+        }
+
+        /// <summary>
+        /// 파일이 사용 중인지 체크
+        /// </summary>
+        /// <param name="path">
+        ///     확인하고자 하는 파일 경로
+        /// </param>
+        /// <returns>
+        ///     true : 사용자가 사용할 수 있는 상태
+        ///     false : 해당 프로그램만 사용할 수 있는 상태
+        /// </returns>
+        public static bool IsAccessAble(string path)
+        {
+            FileStream stream = null;
+
+            try
+            {
+                stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// 해당 파일이 최신 버전인 체크하는 함수
+        /// </summary>
+        /// <param name="updateFileInfo">
+        ///     다운로드 경로에 위치한 파일
+        /// </param>
+        /// <param name="is64">
+        ///     64비트인지 확인하는 변수
+        /// </param>
+        /// <returns>
+        ///     true : 기존 파일이 없거나 기존파일과 업데이트 하고자 하는 해당파일이 다른경우.
+        ///     false : 기존파일과 업데이트 하고자 하는 해당파일이 같은 경우.
+        /// </returns>
+        private static bool CheckUpdateFile(FileInfo updateFileInfo, bool is64)
+        {
+            if (is64)
+            {
+                if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + updateFileInfo.Name))
+                {
+                    FileInfo curfileInfo = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + updateFileInfo.Name);
+                    if (curfileInfo.Length.Equals(updateFileInfo.Length))
+                    {
+                        if (curfileInfo.LastWriteTimeUtc.Equals(updateFileInfo.LastWriteTimeUtc))
+                        {
+                            return false;
+                        }
+                    }
+
+                    return true;
+                }
+                else
+                {
+                    return true;
+                }
+            }
+            else
+            {
+                if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + updateFileInfo.Name))
+                {
+                    FileInfo curfileInfo = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + updateFileInfo.Name);
+                    if (curfileInfo.Length.Equals(updateFileInfo.Length))
+                    {
+                        return false;
+                    }
+
+                    return true;
+                }
+                else
+                {
+                    return true;
+                }
+            }
+        }
+    }
+}
