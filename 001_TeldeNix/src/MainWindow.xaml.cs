@@ -373,7 +373,7 @@ namespace TeldeNix
             pingCheckTimer.Stop();
             Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate
             {
-                OBLADEXMessageBox.Show("cynobex 서버 연결에 실패하였습니다.\n재연결하시겠습니까?");
+                CuppingMessageBox.Show("cynobex 서버 연결에 실패하였습니다.\n재연결하시겠습니까?");
             }));
             pingCheckTimer.Start();
             WakeUp();
@@ -1157,7 +1157,7 @@ namespace TeldeNix
                     this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(
                     delegate
                     {
-                        OBLADEXMessageBox.Show("Products가 Null 입니다.");
+                        CuppingMessageBox.Show("Products가 Null 입니다.");
                     }));
                 }
                 else

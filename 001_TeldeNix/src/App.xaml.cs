@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace TeldeNix
+{
+    /// <summary>
+    /// App.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Windows Script Host COM interop's WshShell (no registry here serves the interop assembly). Like the
+// interop it only declares the interface; Windows' own COM server does the work.
+namespace IWshRuntimeLibrary
+{
+    /// <summary>
+    /// Windows Script Host 셸
+    /// </summary>
+    public interface WshShell
+    {
+        /// <summary>
+        /// 바로가기를 만든다. 돌려받은 IWshShortcut의 Save로 파일에 쓴다.
+        /// </summary>
+        /// <param name="pathLink">.lnk 파일 경로</param>
+        object CreateShortcut(string pathLink);
+    }
+}
