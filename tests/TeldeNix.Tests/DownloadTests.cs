@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
 using TeldeNix.Hepler;
 using Xunit;
@@ -10,7 +9,7 @@ using Xunit;
 public class DownloadTests
 {
     [Fact]
-    public void TheFileLandsInTheTeldeNixFolderOfLocalAppData()
+    public async Task TheFileLandsInTheTeldeNixFolderOfLocalAppData()
     {
         var free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
@@ -34,10 +33,10 @@ public class DownloadTests
 
             DownLoadHelper.DownloadFile(prefix + "update.zip", "download-test.bin");
 
-            Assert.True(served.Wait(10000));
+            Assert.Same(served, await Task.WhenAny(served, Task.Delay(10000)));
             for (int i = 0; i < 100 && !(File.Exists(target) && new FileInfo(target).Length == body.Length); i++)
             {
-                Thread.Sleep(100);
+                await Task.Delay(100);
             }
 
             Assert.Equal(body, File.ReadAllBytes(target));

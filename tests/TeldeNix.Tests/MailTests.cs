@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using TeldeNix.Hepler;
 using TeldeNix.Properties;
 using Xunit;
@@ -12,7 +13,7 @@ using Xunit;
 public class MailTests
 {
     [Fact]
-    public void ErrorReportIsMailedWithStoreFieldsAndTodaysLog()
+    public async Task ErrorReportIsMailedWithStoreFieldsAndTodaysLog()
     {
         var smtp = new SmtpListener();
         Settings.Default["SmtpHost"] = "127.0.0.1";
@@ -25,9 +26,10 @@ public class MailTests
 
         SendMailHelper.SynchronizationSendMail();
 
-        Assert.True(smtp.Mail.Wait(10000));
-        Assert.Contains("Log_Main_" + DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.CurrentCulture) + ".log", smtp.Mail.Result);
-        var decoded = string.Concat(Regex.Matches(smtp.Mail.Result, @"(?m)(^[A-Za-z0-9+/=]+\r?\n)+").Cast<Match>()
+        Assert.Same(smtp.Mail, await Task.WhenAny(smtp.Mail, Task.Delay(10000)));
+        var mail = await smtp.Mail;
+        Assert.Contains("Log_Main_" + DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.CurrentCulture) + ".log", mail);
+        var decoded = string.Concat(Regex.Matches(mail, @"(?m)(^[A-Za-z0-9+/=]+\r?\n)+").Cast<Match>()
             .Select(m => Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(m.Value, @"\s", "")))));
         Assert.All(new[] { "store-7", "Pizza", "02-123-4567", "owner-9", "before the report" }, s => Assert.Contains(s, decoded));
     }
