@@ -1,8 +1,6 @@
 // Stand-in for the cookie store behind CefSharp's Cef.GetGlobalCookieManager (the Chromium browser, which no registry here
 // serves): keeps in memory the cookies set, each under its URL.
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace CefSharp
@@ -16,33 +14,21 @@ namespace CefSharp
 
         public Task<bool> SetCookieAsync(string url, Cookie cookie)
         {
-            lock (this.cookies)
-            {
-                this.cookies.RemoveAll(x => x.Key == url && x.Value.Name == cookie.Name);
-                this.cookies.Add(new KeyValuePair<string, Cookie>(url, cookie));
-            }
-
+            this.cookies.RemoveAll(x => x.Key == url && x.Value.Name == cookie.Name);
+            this.cookies.Add(new KeyValuePair<string, Cookie>(url, cookie));
             return Task.FromResult(true);
         }
 
         public bool VisitAllCookies(ICookieVisitor visitor)
         {
-            List<KeyValuePair<string, Cookie>> all;
-            lock (this.cookies)
-            {
-                all = this.cookies.ToList();
-            }
-
-            for (int i = 0; i < all.Count; i++)
+            var all = this.cookies.ToArray();
+            for (int i = 0; i < all.Length; i++)
             {
                 bool deleteCookie = false;
-                bool goOn = visitor.Visit(all[i].Value, i, all.Count, ref deleteCookie);
+                bool goOn = visitor.Visit(all[i].Value, i, all.Length, ref deleteCookie);
                 if (deleteCookie)
                 {
-                    lock (this.cookies)
-                    {
-                        this.cookies.Remove(all[i]);
-                    }
+                    this.cookies.Remove(all[i]);
                 }
 
                 if (!goOn)
@@ -56,11 +42,8 @@ namespace CefSharp
 
         public Task<int> DeleteCookiesAsync(string url, string name)
         {
-            lock (this.cookies)
-            {
-                return Task.FromResult(this.cookies.RemoveAll(x =>
-                    (string.IsNullOrEmpty(url) || x.Key == url) && (string.IsNullOrEmpty(name) || x.Value.Name == name)));
-            }
+            return Task.FromResult(this.cookies.RemoveAll(x =>
+                (string.IsNullOrEmpty(url) || x.Key == url) && (string.IsNullOrEmpty(name) || x.Value.Name == name)));
         }
     }
 }
