@@ -136,6 +136,13 @@ namespace ApplicationUpdater
         /// </param>
         void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                EtcHelper.LogWrite("다운로드 실패 " + e.Error?.Message);
+                MessageBox.Show("업데이트 파일 다운로드에 실패했습니다.");
+                return;
+            }
+
             Update();
         }
 
@@ -150,6 +157,13 @@ namespace ApplicationUpdater
         /// </param>
         void WebClient_DownloadZipFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                EtcHelper.LogWrite("다운로드 실패 " + e.Error?.Message);
+                MessageBox.Show("업데이트 파일 다운로드에 실패했습니다.");
+                return;
+            }
+
             EtcHelper.LogWrite(string.Format("다운로드 완료"));
             this.ZipUpdate();
         }
@@ -164,27 +178,26 @@ namespace ApplicationUpdater
                 if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수"))
                 {
                     File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\TeldeNixToUpdate.exe", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe", true);
+
+                    // 64비트 윈도우라면
+                    Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
                 }
                 else
                 {
                     MessageBox.Show("오류");
                 }
-
-                // 64비트 윈도우라면
-                Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
             }
             else
             {
                 if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수"))
                 {
                     File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\TeldeNixToUpdate.exe", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe", true);
+                    Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
                 }
                 else
                 {
                    MessageBox.Show("오류");
                 }
-
-                Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\cynobex 주문접수.exe");
             }
 
             Applicationm.Current.MainWindow.Close();
@@ -258,20 +271,26 @@ namespace ApplicationUpdater
                             if (this.is64bitOS)
                             {
                                 EtcHelper.LogWrite("64bit OS 입니다.");
-                                foreach (FileInfo fi in diUpdate.GetFiles())
+                                foreach (FileInfo fi in diUpdate.GetFiles("*.*", SearchOption.AllDirectories))
                                 {
-                                    EtcHelper.LogWrite(fi.Name + "복사");
-                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + fi.Name);
-                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + fi.Name, true);
+                                    // 하위 폴더의 파일은 같은 하위 폴더로 복사
+                                    string name = fi.FullName.Substring(diUpdate.FullName.Length + 1);
+                                    EtcHelper.LogWrite(name + "복사");
+                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name);
+                                    Directory.CreateDirectory(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name));
+                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name, true);
                                 }
                             }
                             else
                             {
-                                foreach (FileInfo fi in diUpdate.GetFiles())
+                                foreach (FileInfo fi in diUpdate.GetFiles("*.*", SearchOption.AllDirectories))
                                 {
-                                    EtcHelper.LogWrite(fi.Name + "복사");
-                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + fi.Name);
-                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + fi.Name, true);
+                                    // 하위 폴더의 파일은 같은 하위 폴더로 복사
+                                    string name = fi.FullName.Substring(diUpdate.FullName.Length + 1);
+                                    EtcHelper.LogWrite(name + "복사");
+                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name);
+                                    Directory.CreateDirectory(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name));
+                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name, true);
                                 }
                             }
                         }
@@ -292,12 +311,15 @@ namespace ApplicationUpdater
             EtcHelper.LogWrite("업데이터 닫기");
 
             DirectoryInfo d6 = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate\");
-            foreach (var item in d6.GetFiles("*.*", SearchOption.AllDirectories))
+            if (d6.Exists)
             {
-                item.Attributes = FileAttributes.Normal;
-            }
+                foreach (var item in d6.GetFiles("*.*", SearchOption.AllDirectories))
+                {
+                    item.Attributes = FileAttributes.Normal;
+                }
 
-            Directory.Delete(@"C:\IxdaRix\TeldeNixUpdate\", true);
+                Directory.Delete(@"C:\IxdaRix\TeldeNixUpdate\", true);
+            }
             
             try
             {
@@ -323,6 +345,7 @@ namespace ApplicationUpdater
             catch (Exception ex)
             {
                 EtcHelper.LogWrite(ex.Message);
+                MessageBox.Show("프로그램 실행에 실패했습니다.");
             }
 
             Applicationm.Current.MainWindow.Close();

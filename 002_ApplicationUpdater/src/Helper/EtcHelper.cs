@@ -18,7 +18,7 @@ namespace ApplicationUpdater.Helper
         public static void LogWrite(string str)
         {
             string path = @"c:\OBLADEXLog";
-            string filename = path + "\\UpdateLog_" + DateTime.Today.ToShortDateString() + "__" + DateTime.Now.ToString("HHmm", CultureInfo.CurrentCulture) + ".log";
+            string filename = path + "\\UpdateLog_" + DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.CurrentCulture) + "__" + DateTime.Now.ToString("HHmm", CultureInfo.CurrentCulture) + ".log";
             DirectoryInfo di = new DirectoryInfo(path);
             FileInfo fi = new FileInfo(filename);
             string temp;
