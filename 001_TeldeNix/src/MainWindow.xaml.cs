@@ -109,7 +109,9 @@ namespace TeldeNix
 
             CefSharp.Cef.Initialize(new CefSharp.CefSettings()
             {
+#if DEBUG
                 RemoteDebuggingPort = 8088,
+#endif
                 CachePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\CEF",
                 CefCommandLineArgs =
                 {
@@ -210,9 +212,9 @@ namespace TeldeNix
                         TeldeNix.Properties.Settings.Default.Save();
                         EtcHelper.LogWrite("토큰 쿠키 초기화 완료" + TeldeNix.Properties.Settings.Default.Cookie.ToString(CultureInfo.CurrentCulture));
                     }
-
-                    subKey.Close();
                 }
+
+                subKey.Close();
             }
 
             EtcHelper.LogWrite("쿠키 처리");
@@ -235,6 +237,14 @@ namespace TeldeNix
                 else
                 {
                     EtcHelper.Delay(100);
+                }
+
+                if (response.Data == null)
+                {
+                    EtcHelper.LogWrite("REST API 호출 실패 " + response.ErrorMessage);
+                    this.splashScreen.Close();
+                    MessageBox.Show("cynobex 서버 연결에 실패하였습니다.", this.resourceManager.GetString("OBLADEX_Order_Caption", System.Globalization.CultureInfo.CurrentCulture));
+                    return;
                 }
 
                 if (response.Data.Result.Code != 1)
@@ -265,6 +275,7 @@ namespace TeldeNix
                         InitSocket(response);
                     }, token, TaskCreationOptions.LongRunning, uiScheduler);
 
+                    pingCheckTimer?.Dispose();
                     pingCheckTimer = new System.Timers.Timer();
                     pingCheckTimer.Interval = 2000;
                     pingCheckTimer.Elapsed += PingCheckTimer_Elapsed;
@@ -482,7 +493,7 @@ namespace TeldeNix
                     }
                     else
                     {
-                        EtcHelper.LogWrite("int32 파싱 실패             결과물 : " + response.Substring(5, response.Length - 5));
+                        EtcHelper.LogWrite("int32 파싱 실패             결과물 : " + pingResponse.Substring(5, pingResponse.Length - 5));
                     }
                 }
 
@@ -605,9 +616,10 @@ namespace TeldeNix
                     if (subKey.GetValue("TutorialReady").ToString() == "Y")
                     {
                         subKey.SetValue("TutorialReady", "N");
-                        subKey.Close();
                     }
                 }
+
+                subKey.Close();
             }
 
             this.browser.LoadingStateChanged += (sender, e) =>
@@ -859,6 +871,7 @@ namespace TeldeNix
             {
                 EtcHelper.LogWrite("Socket", e.Message);
                 this.pingExpire = 0;
+                this.connectDone.Set();
             }
             catch (Exception e)
             {
@@ -941,7 +954,7 @@ namespace TeldeNix
 
                         this.response = state.sb.ToString();
 
-                        if (this.response.Substring(0, 4).Equals("ping", StringComparison.CurrentCulture))
+                        if (this.response.StartsWith("ping", StringComparison.CurrentCulture))
                         {
                             this.pingResponse = response;
                             int tempValue;
@@ -953,21 +966,24 @@ namespace TeldeNix
                             {
                                 EtcHelper.LogWrite("int32 파싱 실패             결과물 : " + this.response.Substring(5, this.response.Length - 5));
                             }
+
+                            state.sb = new StringBuilder();
                         }
                         else
                         {
                             if (CheckReceiveData(this.response))
                             {
                                 EtcHelper.LogWrite("json 수신 완료");
+                                state.sb = new StringBuilder();
                                 ReceiveDataNext(this.response);
                             }
                             else
                             {
+                                // 나뉘어 도착한 앞부분은 다음 수신과 이어 붙인다
                                 EtcHelper.LogWrite("파서 에러 ");
                             }
                         }
 
-                        state.sb = new StringBuilder();
                         state.buffer = new byte[256];
 
                         client.BeginReceive(
@@ -1019,6 +1035,10 @@ namespace TeldeNix
                         }
                     }
                 }
+                else
+                {
+                    this.receiveDone.Set();
+                }
             }
             catch (SocketException e)
             {
@@ -1030,6 +1050,7 @@ namespace TeldeNix
                 }
 
                 this.pingExpire = 0;
+                this.receiveDone.Set();
             }
             catch (Exception e)
             {

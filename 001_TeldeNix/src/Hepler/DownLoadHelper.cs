@@ -33,8 +33,8 @@ namespace TeldeNix.Hepler
                     Directory.CreateDirectory(teldeNixDeleteFilePath);
                 }
 
-                myWebClient.DownloadFileAsync(new Uri(url), Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\TeldeNix\\" + fileName);
                 myWebClient.DownloadFileCompleted += WebClient_DownloadFileCompleted(fileName);
+                myWebClient.DownloadFileAsync(new Uri(url), Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\TeldeNix\\" + fileName);
             }
         }
 

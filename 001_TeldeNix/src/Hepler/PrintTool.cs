@@ -7,6 +7,7 @@ namespace TeldeNix.Hepler
     public class PrintTool : IDisposable
     {
         private BackgroundWorker backgroundWorker;
+        private readonly ManualResetEvent workDone = new ManualResetEvent(false);
         LTPHelper fw;
 
         string receiveprinter;
@@ -17,9 +18,9 @@ namespace TeldeNix.Hepler
         public int SendToPrint(string printer, string buffer)//포트가 문자열을 받아줌
         {
             fw = new LTPHelper();
-            // Reset so a failed open or an unfinished write reports 0 instead of the previous
-            // call's result.
+            // Reset so a failed open reports 0 instead of the previous call's result.
             iR = 0;
+            workDone.Reset();
 
             receiveprinter = printer;
             receivebuffer = buffer;
@@ -29,9 +30,8 @@ namespace TeldeNix.Hepler
             backgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
             backgroundWorker.RunWorkerAsync();//쓰레드 보냄
 
-            // The result is read after a fixed two-second wait, not on completion, so a write
-            // still running then returns 0.
-            Thread.Sleep(2000);
+            // The result is read once the worker has finished writing.
+            workDone.WaitOne();
             fw.Close();
             return iR;
         }
@@ -47,11 +47,18 @@ namespace TeldeNix.Hepler
         private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)//포트가 열림
         {
             // On a failed open nothing is written and iR stays 0.
-            if (fw.Open(receiveprinter))
+            try
             {
-                EtcHelper.LogWrite("LPT 포트 열기 성공");
-                iR = fw.Write(receivebuffer);
-                EtcHelper.LogWrite("LPT 포트 리턴값      " + iR);
+                if (fw.Open(receiveprinter))
+                {
+                    EtcHelper.LogWrite("LPT 포트 열기 성공");
+                    iR = fw.Write(receivebuffer);
+                    EtcHelper.LogWrite("LPT 포트 리턴값      " + iR);
+                }
+            }
+            finally
+            {
+                workDone.Set();
             }
         }
 
@@ -65,7 +72,8 @@ namespace TeldeNix.Hepler
         {
             if (v)
             {
-                 backgroundWorker.Dispose();
+                 backgroundWorker?.Dispose();
+                 workDone.Dispose();
             }
 
         }

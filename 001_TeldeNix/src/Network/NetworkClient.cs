@@ -98,7 +98,7 @@ namespace TeldeNix.Network
                 }
             }
 
-            return true;
+            return false;
         }
     }
 }
