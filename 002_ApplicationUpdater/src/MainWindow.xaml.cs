@@ -11,7 +11,6 @@ using System.Windows.Controls;
 
 using ApplicationUpdater.Helper;
 using Ionic.Zip;
-using Applicationm = System.Windows.Application;
 
 namespace ApplicationUpdater
 {
@@ -20,7 +19,7 @@ namespace ApplicationUpdater
     /// </summary>
     public partial class MainWindow : Window
     {
-        string tempstring;
+        string updateFileName;
         bool is64bitOS;
 
         /// <summary>
@@ -46,15 +45,15 @@ namespace ApplicationUpdater
         {
             Process[] processes = Process.GetProcessesByName("TeldeNix");
             Process[] processes2 = Process.GetProcessesByName("cynobex 주문접수");
-            foreach (Process p in processes.ToList()) 
+            foreach (Process p in processes) 
             {
-                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                EtcHelper.LogWrite("있으면 킬");
                 p.Kill();
             }
 
-            foreach (Process p in processes2.ToList())
+            foreach (Process p in processes2)
             {
-                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                EtcHelper.LogWrite("있으면 킬");
                 p.Kill();
             }
 
@@ -72,20 +71,20 @@ namespace ApplicationUpdater
             if (File.Exists(startupPath + "UpdateArg.txt"))
             {
                 TextReader txt = File.OpenText(startupPath + "UpdateArg.txt");
-                string Argdata = txt.ReadLine();
-                string Argdata2 = txt.ReadLine();
+                string updateUrl = txt.ReadLine();
+                string updateVersion = txt.ReadLine();
 
                 txt.Dispose();
-                if (string.IsNullOrEmpty(Argdata) || string.IsNullOrEmpty(Argdata2))
+                if (string.IsNullOrEmpty(updateUrl) || string.IsNullOrEmpty(updateVersion))
                 {
                     MessageBox.Show("UpdateArg 파일에 문제가 발생했습니다.");
                     return;
                 }
                 else
                 {
-                    System.Uri uri = new System.Uri(Argdata);
-                    this.tempstring = Argdata.Substring(Argdata.LastIndexOf("/") + 1, Argdata.Length - Argdata.LastIndexOf("/") - 1);
-                    if (tempstring.Contains("exe"))
+                    System.Uri uri = new System.Uri(updateUrl);
+                    this.updateFileName = updateUrl.Substring(updateUrl.LastIndexOf("/") + 1, updateUrl.Length - updateUrl.LastIndexOf("/") - 1);
+                    if (updateFileName.Contains("exe"))
                     {
                         using (WebClient client = new WebClient())
                         {
@@ -94,13 +93,13 @@ namespace ApplicationUpdater
                             client.DownloadFileAsync(uri, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + "TeldeNixToUpdate.exe");
                         }
                     }
-                    else if (tempstring.Contains("zip"))
+                    else if (updateFileName.Contains("zip"))
                     {
                         using (WebClient client = new WebClient())
                         {
                             client.DownloadFileCompleted += new AsyncCompletedEventHandler(this.WebClient_DownloadZipFileCompleted);
                             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.WebClient_DownloadProgressChanged);
-                            client.DownloadFileAsync(uri, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring);
+                            client.DownloadFileAsync(uri, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + updateFileName);
                         }
                     }
                 }
@@ -164,7 +163,7 @@ namespace ApplicationUpdater
                 return;
             }
 
-            EtcHelper.LogWrite(string.Format("다운로드 완료"));
+            EtcHelper.LogWrite("다운로드 완료");
             this.ZipUpdate();
         }
 
@@ -200,8 +199,8 @@ namespace ApplicationUpdater
                 }
             }
 
-            Applicationm.Current.MainWindow.Close();
-            Applicationm.Current.Shutdown();
+            Application.Current.MainWindow.Close();
+            Application.Current.Shutdown();
         }
 
         /// <summary>
@@ -209,14 +208,14 @@ namespace ApplicationUpdater
         /// </summary>
         private void ZipUpdate()
         {
-            if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring))
+            if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + updateFileName))
             {
                 try
                 {
                     EtcHelper.LogWrite("폴더 위치 확인");
 
                     // Zip의 인코딩 방식
-                    Encoding ascii = Encoding.GetEncoding("IBM437");
+                    Encoding zipEncoding = Encoding.GetEncoding("IBM437");
 
                     // 한글인코딩 방식.
                     Encoding hangul = Encoding.GetEncoding("euc-kr");
@@ -236,14 +235,14 @@ namespace ApplicationUpdater
                         Directory.Delete(@"C:\IxdaRix\TeldeNixUpdate\", true);
                     }
 
-                    using (ZipFile zip = new ZipFile(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + tempstring))
+                    using (ZipFile zip = new ZipFile(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\TeldeNix\" + updateFileName))
                     {
                         try
                         {
                             Process[] processes = Process.GetProcessesByName("cynobex 주문접수");
                             if (processes.Length != 0)
                             {
-                                EtcHelper.LogWrite(string.Format("있으면 킬"));
+                                EtcHelper.LogWrite("있으면 킬");
                                 processes.First().Kill();
                             }
 
@@ -256,7 +255,7 @@ namespace ApplicationUpdater
                             foreach (ZipEntry entry in zip.Entries.ToList())
                             {
                                 // 원래의 ASCII코드로 변경한 바이트배열을 생성한다
-                                byte[] tempBytes = ascii.GetBytes(entry.FileName);
+                                byte[] tempBytes = zipEncoding.GetBytes(entry.FileName);
 
                                 // 바이트 배열을 한글로 인코딩한다
                                 string hangulFileName = hangul.GetString(tempBytes);
@@ -310,10 +309,10 @@ namespace ApplicationUpdater
 
             EtcHelper.LogWrite("업데이터 닫기");
 
-            DirectoryInfo d6 = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate\");
-            if (d6.Exists)
+            DirectoryInfo updateDirectory = new DirectoryInfo(@"C:\IxdaRix\TeldeNixUpdate\");
+            if (updateDirectory.Exists)
             {
-                foreach (var item in d6.GetFiles("*.*", SearchOption.AllDirectories))
+                foreach (var item in updateDirectory.GetFiles("*.*", SearchOption.AllDirectories))
                 {
                     item.Attributes = FileAttributes.Normal;
                 }
@@ -326,7 +325,7 @@ namespace ApplicationUpdater
                 Process[] processes = Process.GetProcessesByName("cynobex 주문접수");
                 if (processes.Length != 0)
                 {
-                    EtcHelper.LogWrite(string.Format("있으면 킬"));
+                    EtcHelper.LogWrite("있으면 킬");
                     processes.First().Kill();
                 }
 
@@ -348,8 +347,8 @@ namespace ApplicationUpdater
                 MessageBox.Show("프로그램 실행에 실패했습니다.");
             }
 
-            Applicationm.Current.MainWindow.Close();
-            Applicationm.Current.Shutdown();
+            Application.Current.MainWindow.Close();
+            Application.Current.Shutdown();
         }
 
         /// <summary>
