@@ -20,7 +20,7 @@ namespace TeldeNix.Hepler
             ObjectQuery objectQuery = new ObjectQuery("SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0");
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(managementScope, objectQuery);
 
-            EtcHelper.LogWrite($"GetDeviceInfo 진행중");
+            EtcHelper.LogWrite("GetDeviceInfo 진행중");
 
             using (searcher)
             {

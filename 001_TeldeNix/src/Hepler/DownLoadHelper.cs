@@ -26,11 +26,11 @@ namespace TeldeNix.Hepler
                 ServicePointManager.Expect100Continue = true;
                 ServicePointManager.DefaultConnectionLimit = 9999;
 
-                String teldeNixDeleteFilePath = Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\TeldeNix\\";
+                String teldeNixFolderPath = Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\TeldeNix\\";
 
-                if (!Directory.Exists(teldeNixDeleteFilePath))
+                if (!Directory.Exists(teldeNixFolderPath))
                 {
-                    Directory.CreateDirectory(teldeNixDeleteFilePath);
+                    Directory.CreateDirectory(teldeNixFolderPath);
                 }
 
                 myWebClient.DownloadFileCompleted += WebClient_DownloadFileCompleted(fileName);

@@ -8,18 +8,18 @@ namespace TeldeNix.Hepler
     {
         private BackgroundWorker backgroundWorker;
         private readonly ManualResetEvent workDone = new ManualResetEvent(false);
-        LTPHelper fw;
+        LTPHelper lptHelper;
 
         string receiveprinter;
         string receivebuffer;
 
-        int iR;
+        int result;
 
         public int SendToPrint(string printer, string buffer)//포트가 문자열을 받아줌
         {
-            fw = new LTPHelper();
+            lptHelper = new LTPHelper();
             // Reset so a failed open reports 0 instead of the previous call's result.
-            iR = 0;
+            result = 0;
             workDone.Reset();
 
             receiveprinter = printer;
@@ -32,28 +32,28 @@ namespace TeldeNix.Hepler
 
             // The result is read once the worker has finished writing.
             workDone.WaitOne();
-            fw.Close();
-            return iR;
+            lptHelper.Close();
+            return result;
         }
 
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             EtcHelper.LogWrite("lpt close 쓰레드안. close 시작.");
-            fw.Close();
+            lptHelper.Close();
             EtcHelper.LogWrite("lpt close 쓰레드안. close 완료.");
 
         }
 
         private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)//포트가 열림
         {
-            // On a failed open nothing is written and iR stays 0.
+            // On a failed open nothing is written and result stays 0.
             try
             {
-                if (fw.Open(receiveprinter))
+                if (lptHelper.Open(receiveprinter))
                 {
                     EtcHelper.LogWrite("LPT 포트 열기 성공");
-                    iR = fw.Write(receivebuffer);
-                    EtcHelper.LogWrite("LPT 포트 리턴값      " + iR);
+                    result = lptHelper.Write(receivebuffer);
+                    EtcHelper.LogWrite("LPT 포트 리턴값      " + result);
                 }
             }
             finally
@@ -68,9 +68,9 @@ namespace TeldeNix.Hepler
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose(bool v)
+        protected virtual void Dispose(bool disposing)
         {
-            if (v)
+            if (disposing)
             {
                  backgroundWorker?.Dispose();
                  workDone.Dispose();
