@@ -149,10 +149,10 @@ namespace TeldeNix
         /// <summary>
         /// 바탕화면에 바로가기 만들기.
         /// </summary>
-        private void Temp()
+        private void CreateDesktopShortcut()
         {
-            var typeof_WshShell = Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8"));
-            var shell = (IWshRuntimeLibrary.WshShell)Activator.CreateInstance(typeof_WshShell);
+            var wshShellType = Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8"));
+            var shell = (IWshRuntimeLibrary.WshShell)Activator.CreateInstance(wshShellType);
 
             var shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\cynobex 주문접수.lnk");
             shortcut.TargetPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
@@ -268,12 +268,12 @@ namespace TeldeNix
                 else
                 {
                     CancellationToken token = new CancellationToken(false);
-                    TaskScheduler uiScheduler = TaskScheduler.Default;
+                    TaskScheduler scheduler = TaskScheduler.Default;
                     this.reConnectCounter = 0;
-                    var task = Task.Factory.StartNew(() =>
+                    Task.Factory.StartNew(() =>
                     {
                         InitSocket(response);
-                    }, token, TaskCreationOptions.LongRunning, uiScheduler);
+                    }, token, TaskCreationOptions.LongRunning, scheduler);
 
                     pingCheckTimer?.Dispose();
                     pingCheckTimer = new System.Timers.Timer();
@@ -649,17 +649,17 @@ namespace TeldeNix
 
         private static string AESEncrypt256(string Input, string key)
         {
-            byte[] InputBytes = Encoding.UTF8.GetBytes(key);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(key);
             byte[] IV = new byte[16];
 
-            Buffer.BlockCopy(InputBytes, 0, IV, 0, 16);
+            Buffer.BlockCopy(keyBytes, 0, IV, 0, 16);
 
             RijndaelManaged aes = new RijndaelManaged();
             aes.KeySize = 256;
             aes.BlockSize = 128;
             aes.Mode = CipherMode.CBC;
             aes.Padding = PaddingMode.PKCS7;
-            aes.Key = InputBytes;
+            aes.Key = keyBytes;
             aes.IV = IV;
 
             var encrypt = aes.CreateEncryptor(aes.Key, aes.IV);
@@ -669,8 +669,8 @@ namespace TeldeNix
             {
                 using (var cs = new CryptoStream(ms, encrypt, CryptoStreamMode.Write))
                 {
-                    byte[] xXml = Encoding.UTF8.GetBytes(Input);
-                    cs.Write(xXml, 0, xXml.Length);
+                    byte[] inputBytes = Encoding.UTF8.GetBytes(Input);
+                    cs.Write(inputBytes, 0, inputBytes.Length);
                 }
 
                 xBuff = ms.ToArray();
@@ -688,12 +688,12 @@ namespace TeldeNix
             aes.Mode = CipherMode.CBC;
             aes.Padding = PaddingMode.PKCS7;
 
-            byte[] InputBytes = Encoding.UTF8.GetBytes(key);
+            byte[] keyBytes = Encoding.UTF8.GetBytes(key);
             byte[] IV = new byte[16];
 
-            Buffer.BlockCopy(InputBytes, 0, IV, 0, 16);
+            Buffer.BlockCopy(keyBytes, 0, IV, 0, 16);
 
-            aes.Key = InputBytes;
+            aes.Key = keyBytes;
             aes.IV = IV;
 
             var decrypt = aes.CreateDecryptor();
@@ -703,8 +703,8 @@ namespace TeldeNix
             {
                 using (var cs = new CryptoStream(ms, decrypt, CryptoStreamMode.Write))
                 {
-                    byte[] xXml = Convert.FromBase64String(Input);
-                    cs.Write(xXml, 0, xXml.Length);
+                    byte[] inputBytes = Convert.FromBase64String(Input);
+                    cs.Write(inputBytes, 0, inputBytes.Length);
                 }
 
                 xBuff = ms.ToArray();
@@ -748,8 +748,8 @@ namespace TeldeNix
                 // 로그아웃 직접 클릭했을 경우에도 로그 아웃된 상태에서 화면에서 입력한 값이 그대로 나타나므로 로그아웃시 뷰모델에서 ip정보 값 초기화
                 (System.Windows.Application.Current.Resources["Locator"] as ViewModelLocator).Setting.settingView = null;
                 CookieMap = new Dictionary<string, CefSharp.Cookie>();
-                var cookieJJson = JsonConvert.SerializeObject(CookieMap);
-                TeldeNix.Properties.Settings.Default.Cookie = cookieJJson;
+                var cookieJson = JsonConvert.SerializeObject(CookieMap);
+                TeldeNix.Properties.Settings.Default.Cookie = cookieJson;
                 TeldeNix.Properties.Settings.Default.Save();
                 socketClient.Disconnect(false);
                 CefSharp.Cef.GetGlobalCookieManager().DeleteCookiesAsync("", "");
@@ -772,9 +772,9 @@ namespace TeldeNix
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose(bool v)
+        protected virtual void Dispose(bool disposing)
         {
-            if (v)
+            if (disposing)
             {
                 this.connectDone.Dispose();
                 this.receiveDone.Dispose();
@@ -895,7 +895,7 @@ namespace TeldeNix
                 System.Net.Sockets.Socket client = (System.Net.Sockets.Socket)ar.AsyncState;
 
                 // Complete sending the data to the remote device.
-                int bytesSent = client.EndSend(ar);
+                client.EndSend(ar);
 
                 // Signal that all bytes have been sent.
                 this.sendDone.Set();
@@ -1107,14 +1107,14 @@ namespace TeldeNix
                 {
                     try
                     {
-                        uint winid2;
-                        NativeMethods.GetWindowThreadProcessId(NativeMethods.GetForegroundWindow(), out winid2);
-                        Process p2 = Process.GetProcessById((int)winid2);
-                        EtcHelper.LogWrite("Active", "현재 프로세서 USING win32                             " + p2.MainModule.FileName);
+                        uint winid;
+                        NativeMethods.GetWindowThreadProcessId(NativeMethods.GetForegroundWindow(), out winid);
+                        Process p = Process.GetProcessById((int)winid);
+                        EtcHelper.LogWrite("Active", "현재 프로세서 USING win32                             " + p.MainModule.FileName);
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        EtcHelper.LogWrite("Active", "USING win32 왜 죽어?                        " + ex2.Message);
+                        EtcHelper.LogWrite("Active", "USING win32 왜 죽어?                        " + ex.Message);
                     }
 
                     var tempVolumn = (float)(TeldeNix.Properties.Settings.Default.Volumn / 10d);
@@ -1149,10 +1149,10 @@ namespace TeldeNix
                             }
                         }
                     }
-                    catch (Exception ex3)
+                    catch (Exception ex)
                     {
-                        EtcHelper.LogWrite("Active", ex3.Message);
-                        EtcHelper.LogWrite(ex3.Message);
+                        EtcHelper.LogWrite("Active", ex.Message);
+                        EtcHelper.LogWrite(ex.Message);
 
                         if (this.NotificationView == null)
                         {
@@ -1197,9 +1197,9 @@ namespace TeldeNix
                     this.socketClient.Shutdown(System.Net.Sockets.SocketShutdown.Both);
                 }
 
-                var cookieJJson = JsonConvert.SerializeObject(CookieMap);
+                var cookieJson = JsonConvert.SerializeObject(CookieMap);
 
-                TeldeNix.Properties.Settings.Default.Cookie = cookieJJson;
+                TeldeNix.Properties.Settings.Default.Cookie = cookieJson;
                 TeldeNix.Properties.Settings.Default.Save();
 
                 Cef.Shutdown();

@@ -1,7 +1,7 @@
 // Stand-in for the Windows Script Host COM interop's IWshShortcut (no registry here serves the interop assembly). It only
-// declares the interface so that MainWindow.Temp compiles (nothing calls Temp); without the interop's COM attributes
-// the COM object cannot be cast to it. On Windows, build against the real interop instead: a COM reference to the
-// Windows Script Host Object Model.
+// declares the interface so that MainWindow.CreateDesktopShortcut compiles (nothing calls it); without the interop's
+// COM attributes the COM object cannot be cast to it. On Windows, build against the real interop instead: a COM
+// reference to the Windows Script Host Object Model.
 namespace IWshRuntimeLibrary
 {
     /// <summary>
