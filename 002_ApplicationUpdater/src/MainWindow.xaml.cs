@@ -270,27 +270,17 @@ namespace ApplicationUpdater
                             if (this.is64bitOS)
                             {
                                 EtcHelper.LogWrite("64bit OS 입니다.");
-                                foreach (FileInfo fi in diUpdate.GetFiles("*.*", SearchOption.AllDirectories))
-                                {
-                                    // 하위 폴더의 파일은 같은 하위 폴더로 복사
-                                    string name = fi.FullName.Substring(diUpdate.FullName.Length + 1);
-                                    EtcHelper.LogWrite(name + "복사");
-                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name);
-                                    Directory.CreateDirectory(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name));
-                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\IxdaRix\cynobex 주문접수\" + name, true);
-                                }
                             }
-                            else
+
+                            string installPath = Environment.GetFolderPath(this.is64bitOS ? Environment.SpecialFolder.ProgramFilesX86 : Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\";
+                            foreach (FileInfo fi in diUpdate.GetFiles("*.*", SearchOption.AllDirectories))
                             {
-                                foreach (FileInfo fi in diUpdate.GetFiles("*.*", SearchOption.AllDirectories))
-                                {
-                                    // 하위 폴더의 파일은 같은 하위 폴더로 복사
-                                    string name = fi.FullName.Substring(diUpdate.FullName.Length + 1);
-                                    EtcHelper.LogWrite(name + "복사");
-                                    EtcHelper.LogWrite(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name);
-                                    Directory.CreateDirectory(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name));
-                                    File.Copy(fi.FullName, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\IxdaRix\cynobex 주문접수\" + name, true);
-                                }
+                                // 하위 폴더의 파일은 같은 하위 폴더로 복사
+                                string name = fi.FullName.Substring(diUpdate.FullName.Length + 1);
+                                EtcHelper.LogWrite(name + "복사");
+                                EtcHelper.LogWrite(installPath + name);
+                                Directory.CreateDirectory(Path.GetDirectoryName(installPath + name));
+                                File.Copy(fi.FullName, installPath + name, true);
                             }
                         }
                         catch (Exception ex)
