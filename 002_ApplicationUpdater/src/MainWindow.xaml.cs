@@ -135,10 +135,8 @@ namespace ApplicationUpdater
         /// </param>
         void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
+            if (DownloadFailed(e))
             {
-                EtcHelper.LogWrite("다운로드 실패 " + e.Error?.Message);
-                MessageBox.Show("업데이트 파일 다운로드에 실패했습니다.");
                 return;
             }
 
@@ -156,15 +154,34 @@ namespace ApplicationUpdater
         /// </param>
         void WebClient_DownloadZipFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
+            if (DownloadFailed(e))
             {
-                EtcHelper.LogWrite("다운로드 실패 " + e.Error?.Message);
-                MessageBox.Show("업데이트 파일 다운로드에 실패했습니다.");
                 return;
             }
 
             EtcHelper.LogWrite("다운로드 완료");
             this.ZipUpdate();
+        }
+
+        /// <summary>
+        /// 다운로드가 실패했거나 취소되었으면 로그를 남기고 알린다.
+        /// </summary>
+        /// <param name="e">
+        ///     다운로드 완료 이벤트 객체
+        /// </param>
+        /// <returns>
+        ///     실패했거나 취소되었으면 true
+        /// </returns>
+        private static bool DownloadFailed(AsyncCompletedEventArgs e)
+        {
+            if (e.Error == null && !e.Cancelled)
+            {
+                return false;
+            }
+
+            EtcHelper.LogWrite("다운로드 실패 " + e.Error?.Message);
+            MessageBox.Show("업데이트 파일 다운로드에 실패했습니다.");
+            return true;
         }
 
         /// <summary>
